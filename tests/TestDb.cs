@@ -14,7 +14,7 @@ namespace Ixlelin.UserPanel.Tests
 
 		protected TestDb()
 		{
-			Db.Execute("delete from mmrdtlm; delete from mmrhdtm; delete from trantbm; delete from zzhdkey; delete from zzcdf; delete from zzxdepend");
+			Db.Execute("delete from mmrdtlm; delete from mmrhdtm; delete from trantbm; delete from zzhdkey; delete from zzcdf; delete from zzxdepend; delete from zzsetting where logon_id <> ''");
 		}
 		/// <summary>Inserts a movement header as ADMIN would have stamped it.</summary>
 		protected void Header(string mmNo, string wh = "W01", string refx = "REF", string remarks = "", int right = 50, string trans = "R01")

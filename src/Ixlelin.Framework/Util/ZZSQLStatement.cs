@@ -1,0 +1,37 @@
+using System;
+using System.Linq;
+using Dot.StreamObject;
+
+namespace Ixlelin.Framework.Util
+{
+	/// <summary>
+	/// Loads a query definition (ZZUSQL and its ZZUSQLCOL columns) into oZZQLite.
+	/// </summary>
+	public class ZZSQLStatement
+	{
+		public StreamContext Trans { get; set; }
+		public string UID_CODE { get; set; } = "";
+		public string ZZLiveBlock { get; set; } = "";
+		/// <summary>The row limit (LIMIT); 0: none.</summary>
+		public int Restrict { get; set; }
+		public ZZQLite oZZQLite { get; set; }
+
+		public void Process(string code)
+		{
+			VContexts objUSQL = Trans.Query("SELECT from_text, order_text FROM zzusql WHERE usql_code = @p0", code).FirstOrDefault();
+			if (objUSQL == null)
+				throw new LogisticException(code, "DataNotFd", code);
+			oZZQLite = new ZZQLite(Trans, objUSQL["FROM_TEXT"], objUSQL["ORDER_TEXT"], Restrict);
+			foreach (VContexts objColumn in Trans.Query("SELECT table_name, column_name, label_id FROM zzusqlcol WHERE usql_code = @p0 ORDER BY ordinal", code))
+			{
+				oZZQLite.AttributeMappings.Add(new AttributeMapping
+				{
+					TableName = objColumn["TABLE_NAME"],
+					ColumnName = objColumn["COLUMN_NAME"],
+					Name = objColumn["TABLE_NAME"] + "." + objColumn["COLUMN_NAME"]
+				});
+				oZZQLite.LabelIds.Add(objColumn["LABEL_ID"]);
+			}
+		}
+	}
+}
