@@ -7,7 +7,6 @@ using Dot.StreamObject;
 using Ixlelin.Framework;
 using Ixlelin.Framework.Business;
 using Ixlelin.Framework.Util;
-using Ixlelin.Framework.Exceptions;
 using Ixlelin.Framework.UI;
 
 namespace Ixlelin.UserPanel
@@ -83,7 +82,7 @@ namespace Ixlelin.UserPanel
 					_XEventArgs.Data["LOOKUP_DATA"]		= _UID08024AV.ZZLookup;
 					_XEventArgs.Data["LOOKUP_COLUMN_NAME"]	= "MM_NO";
 					_UID08024AV.ZZPanels["UID08024A", "lookup"] = _UID08024AV.ZZLookup;
-					_UID08024AV.ZZPanels["UID08024A", "column"] = _UID08024AV.ZZLookup;
+					_UID08024AV.ZZPanels["UID08024A", "column"] = _UID08024AV.ZZWebOption;
 				}
 			}
 			else if (cDefined_Code == "PICKUP")
@@ -216,8 +215,8 @@ namespace Ixlelin.UserPanel
 		}
 		
 		/// <summary>
-		/// Unlike the other actions, this one does not commit here. The view status is sent to the
-		/// model before it gets overwritten with the event status.
+		/// Like the other actions, this one commits when the model returns no exceptions. The view
+		/// status is sent to the model before it gets overwritten with the event status.
 		/// </summary>
 		public override void OnUserDef(string cAction_Code, string cDefined_Code)
 		{
@@ -228,6 +227,7 @@ namespace Ixlelin.UserPanel
 			UID08024AE _UID08024AE = _UID08024AM.UserDefine(_XEventArgs, _UID08024AV.Entity);
 			if (_UID08024AE.Exceptions.Count == 0)
 			{
+				Trans.Commit();
 				_UID08024AV.Entity				= _UID08024AE;
 				_UID08024AV.ZZVIEW_STATUS_CODE	= _UID08024AV.ZZEventStatus;
 				_UID08024AV.ZZVIEW_STAGEU_CODE	= _UID08024AV.ZZEventStage;

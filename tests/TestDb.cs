@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using Dot.StreamObject;
 using Xunit;
 
@@ -11,6 +13,17 @@ namespace Ixlelin.UserPanel.Tests
 	public abstract class TestDb
 	{
 		protected StreamContext Db = new StreamContext("Ixlelin");
+
+		/// <summary>
+		/// Mono's System.Web, once loaded, reads the configuration as a host would have set it up:
+		/// the hosted application in web/, whose Web.config holds the same connection setting.
+		/// </summary>
+		static TestDb()
+		{
+			AppDomain.CurrentDomain.SetData(".appPath", Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../web/")));
+			AppDomain.CurrentDomain.SetData(".appVPath", "/");
+			AppDomain.CurrentDomain.SetData(".:!MonoAspNetHostedApp!:.", "yes");
+		}
 
 		protected TestDb()
 		{
