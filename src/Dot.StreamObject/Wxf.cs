@@ -37,7 +37,6 @@ namespace Dot.StreamObject
 		}
 		public object this[string name]
 		{
-			get { return _Row[name]; }
 			set { _Row[name] = value; }
 		}
 		public string PK_DATA
