@@ -41,9 +41,13 @@ namespace Ixlelin.Framework.UI
 		}
 		protected void Input(HtmlTextWriter writer, string type, bool editable, string more)
 		{
-			writer.Write("<input type=\"" + type + "\"" + Attr("name", Name) + Attr("id", Name) + Attr("value", Text)
-				+ (Length > 0 ? Attr("maxlength", Length.ToString()) : "") + (editable ? "" : " readonly")
-				+ (OnBlurEvents != "" ? Attr("onblur", OnBlurEvents) : "") + more + ">");
+			writer.Write("<input type=\"" + type + "\"" + Attr("name", Name) + Attr("id", Name) + Attr("value", Text) + Common(editable) + more + ">");
+		}
+		/// <summary>The attributes that inputs and text areas share after their name: maxlength, readonly, onblur.</summary>
+		protected string Common(bool editable)
+		{
+			return (Length > 0 ? Attr("maxlength", Length.ToString()) : "") + (editable ? "" : " readonly")
+				+ (OnBlurEvents != "" ? Attr("onblur", OnBlurEvents) : "");
 		}
 		internal void WriteHidden(HtmlTextWriter writer)
 		{
@@ -92,9 +96,7 @@ namespace Ixlelin.Framework.UI
 	{
 		internal override void Write(HtmlTextWriter writer, bool editable, StreamContext trans)
 		{
-			writer.Write("<textarea" + Attr("name", Name) + Attr("id", Name) + Attr("rows", Math.Max(Height, 2).ToString())
-				+ (Length > 0 ? Attr("maxlength", Length.ToString()) : "") + (editable ? "" : " readonly")
-				+ (OnBlurEvents != "" ? Attr("onblur", OnBlurEvents) : "") + ">" + HttpUtility.HtmlEncode(Text) + "</textarea>");
+			writer.Write("<textarea" + Attr("name", Name) + Attr("id", Name) + Common(editable) + Attr("rows", Math.Max(Height, 2).ToString()) + ">" + HttpUtility.HtmlEncode(Text) + "</textarea>");
 		}
 	}
 
