@@ -9,7 +9,8 @@ insert into zzliveblock (live_block, logon_id, logon_lang) values ('DEMO', 'ADMI
 insert into zzdocsright (uid_code, logon_id, right_code) values
   ('UID08024A', 'ADMIN', 'ACCESS'), ('UID08024A', 'ADMIN', 'ADDNEW'), ('UID08024A', 'ADMIN', 'UPDATE'),
   ('UID08024A', 'ADMIN', 'DELETE'), ('UID08024A', 'ADMIN', 'SECURITY_CODE'), ('UID08024A', 'CLERK', 'ACCESS');
-insert into zzdataright (logon_id, table_name, security_code1, security_right) values ('ADMIN', 'MMRHDTM', 'C01', 50);
+insert into zzdataright (logon_id, table_name, security_code1, security_right) values
+  ('ADMIN', 'MMRHDTM', 'C01', 50), ('CLERK', 'MMRHDTM', 'C01', 50);
 
 -- Settings and defaults.
 insert into zzsetting (logon_id, setting_code, setting_value) values ('', 'ZZOrderByAsc', 'YES'), ('', 'ZZLOOKUP_ANY_COLUMN', 'YES');

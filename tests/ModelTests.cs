@@ -28,9 +28,9 @@ namespace Ixlelin.UserPanel.Tests
 			objModel.Initialize();
 			return objModel;
 		}
-		private static UID08024AE NewHeader(string refx = "PO-1", string wh = "W01")
+		private static UID08024AE NewHeader(string refx = "PO-1", string wh = "W01", string comp = "C01")
 		{
-			return new UID08024AE { COMP_CODE = "C01", TRANS_CODE = "R01", WH_CODE = wh, TRANS_DATE = DateTime.Today, ODTP_CODE = "MR", REFX_NO = refx };
+			return new UID08024AE { COMP_CODE = comp, TRANS_CODE = "R01", WH_CODE = wh, TRANS_DATE = DateTime.Today, ODTP_CODE = "MR", REFX_NO = refx };
 		}
 		private UID08024AE Retrieve(string code, UID08024AE entity, string logon = "ADMIN")
 		{
@@ -48,12 +48,17 @@ namespace Ixlelin.UserPanel.Tests
 			Trans.Commit();
 			UID08024AE objSecond = Model().AddNew(NewHeader());
 			Trans.Commit();
+			UID08024AE objBranch = Model().AddNew(NewHeader(wh: "W02", comp: "C02"));
+			Trans.Commit();
 			Assert.Empty(objFirst.Exceptions);
-			Assert.Equal("MR000001", objFirst.MM_NO);
-			Assert.Equal("MR000002", objSecond.MM_NO);
+			Assert.Empty(objBranch.Exceptions);
+			Assert.Equal("MRC01000001", objFirst.MM_NO);
+			Assert.Equal("MRC01000002", objSecond.MM_NO);
+			Assert.Equal("MRC02000001", objBranch.MM_NO);
+			Assert.Equal(3L, Scalar("select count(*) from mmrhdtm"));
 			Assert.Equal("Draft", objFirst.ODTP_STATUS);
 			Assert.Equal("Verified", objFirst.DATA_STATUS_CODE);
-			Assert.Equal("Draft|ADMIN|C01|50", Scalar("select odtp_status || '|' || zadd_user || '|' || zsecurity_code1 || '|' || zsecurity_right from mmrhdtm where mm_no = 'MR000001'"));
+			Assert.Equal("Draft|ADMIN|C01|50", Scalar("select odtp_status || '|' || zadd_user || '|' || zsecurity_code1 || '|' || zsecurity_right from mmrhdtm where mm_no = 'MRC01000001'"));
 		}
 
 		[Fact]

@@ -1,5 +1,7 @@
 using System.Linq;
 using System.Text.RegularExpressions;
+using Dot.StreamObject;
+using Ixlelin.Framework.Business;
 using Xunit;
 
 namespace Ixlelin.UserPanel.Tests
@@ -39,6 +41,26 @@ namespace Ixlelin.UserPanel.Tests
 			cPage = Page("ZZLiveBlock", "DEMO", "ZZEventArgs", "RETRIEVE;LOOKUP", "ZZEventStatus", "VIEW",
 				"Txt_Quick_Field", "MMRHDTM.REFX_NO", "Txt_Quick_Data", "steel");
 			Assert.Equal(new[] { "H3" }, ListedNumbers(cPage));
+		}
+
+		[Fact]
+		public void ListSuggestionsAndSearchHideHeadersAboveTheDataRight()
+		{
+			Header("H1");
+			Header("H9", right: 90);
+			string cPage = Page("ZZLiveBlock", "DEMO");
+			Assert.Equal(new[] { "H1" }, ListedNumbers(cPage));
+			Assert.Contains("<option value=\"H1\" label=\"REF\">", cPage);
+			Assert.DoesNotContain("<option value=\"H9\"", cPage);
+
+			StreamContext objTrans = new StreamContext("Ixlelin");
+			UID08024AM objModel = new UID08024AM { Trans = objTrans, ZZLiveBlock = "DEMO", ZZLOGON_ID = "ADMIN" };
+			objModel.Initialize();
+			XEventArgs objArgs = new XEventArgs { Top = 10 };
+			objArgs.Data["T1"] = "MMRHDTM.REFX_NO";
+			objArgs.Data["V1"] = "REF";
+			Assert.Equal(new[] { "H1" }, objModel.Search(objArgs, new UID08024AE()).Wxf.Rows.Select(r => r["MMRHDTM.MM_NO"]));
+			objTrans.Close();
 		}
 
 		[Fact]

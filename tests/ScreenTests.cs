@@ -48,9 +48,9 @@ namespace Ixlelin.UserPanel.Tests
 				"Txt_MMRHDTM_COMP_CODE", "C01", "Txt_MMRHDTM_TRANS_CODE", "R01", "Txt_MMRHDTM_WH_CODE", "W01", "Txt_MMRHDTM_TRANS_DATE", "2026/12/01",
 				"Txt_MMRHDTM_ODTP_CODE", "MR", "Txt_MMRHDTM_VEN_CODE", "V7", "Txt_MMRHDTM_REFX_NO", "PO-9" };
 			cPage = Page(cFields);
-			Assert.Equal("MR000001", Value(cPage, "Txt_MMRHDTM_MM_NO"));
+			Assert.Equal("MRC01000001", Value(cPage, "Txt_MMRHDTM_MM_NO"));
 			Assert.Equal("VIEW", Value(cPage, "ZZVIEW_STATUS_CODE"));
-			Assert.Equal("PO-9|2026-12-01", Scalar("select refx_no || '|' || trans_date from mmrhdtm where mm_no = 'MR000001'"));
+			Assert.Equal("PO-9|2026-12-01", Scalar("select refx_no || '|' || trans_date from mmrhdtm where mm_no = 'MRC01000001'"));
 
 			cFields[cFields.Length - 1] = "";
 			cPage = Page(cFields);

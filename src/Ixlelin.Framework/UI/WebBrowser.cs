@@ -15,10 +15,12 @@ namespace Ixlelin.Framework.UI
 		public string UGET_CODE { get; set; } = "";
 		public string Data_Viewer { get; set; } = "";
 		public string ACTIVE_FIELD { get; set; } = "";
+		/// <summary>Set: the rows are limited to the data right of its logon.</summary>
+		public string ZZLiveBlock { get; set; } = "";
 
 		internal void Write(HtmlTextWriter writer, StreamContext trans, string name)
 		{
-			ZZSQLStatement objStatement = new ZZSQLStatement { Trans = trans };
+			ZZSQLStatement objStatement = new ZZSQLStatement { Trans = trans, ZZLiveBlock = ZZLiveBlock };
 			objStatement.Process(UGET_CODE);
 			objStatement.oZZQLite.Make();
 			QueryRows objRows = new QueryRows(trans) { CommandText = objStatement.oZZQLite.SQLStatement };

@@ -29,6 +29,8 @@ namespace Ixlelin.Framework.UI
 		public string ZZMUKI_EDITION { get; set; } = "";
 		public bool WxfLook_Up { get; set; }
 		public StreamContext Trans { get; set; }
+		/// <summary>Set: the rows are limited to the data right of its logon.</summary>
+		public string ZZLiveBlock { get; set; } = "";
 		public string VIEW_STATUS_CODE { get; set; } = "";
 		public string VIEW_STAGEU_CODE { get; set; } = "";
 		public string ZZEventArgs { get; set; } = "";
@@ -48,7 +50,7 @@ namespace Ixlelin.Framework.UI
 		}
 		public void Process()
 		{
-			ZZSQLStatement objStatement = new ZZSQLStatement { Trans = Trans, UID_CODE = UID_CODE };
+			ZZSQLStatement objStatement = new ZZSQLStatement { Trans = Trans, UID_CODE = UID_CODE, ZZLiveBlock = ZZLiveBlock };
 			objStatement.Process(USQL_CODE);
 			ZZQLite objZZQLite = objStatement.oZZQLite;
 			foreach (string[] cClause in _Clauses)

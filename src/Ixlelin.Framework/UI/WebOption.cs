@@ -48,6 +48,8 @@ namespace Ixlelin.Framework.UI
 		public string UGET_CODE { get; set; } = "";
 		public StreamContext Trans { get; set; }
 		public string DbName { get; set; } = "";
+		/// <summary>Set: the suggestions are limited to the data right of its logon.</summary>
+		public string ZZLiveBlock { get; set; } = "";
 		public WebOption XWebOption { get; set; }
 
 		internal void Write(HtmlTextWriter writer, string caption)
@@ -55,7 +57,7 @@ namespace Ixlelin.Framework.UI
 			writer.Write("<div class=\"lookup\">");
 			if (XWebOption != null) XWebOption.Write(writer);
 			writer.Write("<input type=\"text\" name=\"Txt_Quick_Data\" id=\"Txt_Quick_Data\" list=\"dl_Txt_Quick_Data\"" + AComponent.Attr("value", Text) + ">");
-			new WebBrowser { UGET_CODE = UGET_CODE }.Write(writer, Trans, "Txt_Quick_Data");
+			new WebBrowser { UGET_CODE = UGET_CODE, ZZLiveBlock = ZZLiveBlock }.Write(writer, Trans, "Txt_Quick_Data");
 			writer.Write("<button type=\"button\" onclick=\"ZZEvent('RETRIEVE;LOOKUP','VIEW','')\">" + HttpUtility.HtmlEncode(caption) + "</button></div>");
 		}
 	}

@@ -48,9 +48,9 @@ namespace Ixlelin.Framework.UI
 		public List<LogisticException> Exceptions { get; set; } = new List<LogisticException>();
 
 		public void AddPanels(WebPanels panels) { _Panels = panels; }
-		public void AddLookUp(WebLookup lookup) { _Lookup = lookup; }
+		public void AddLookUp(WebLookup lookup) { _Lookup = lookup; lookup.ZZLiveBlock = ZZLiveBlock; }
 		public void AddWebForm(XForm form) { _Form = form; }
-		public void AddWxfPanel(WebCellsPanel cells) { _Cells = cells; }
+		public void AddWxfPanel(WebCellsPanel cells) { _Cells = cells; cells.ZZLiveBlock = ZZLiveBlock; }
 		public void AddToolBar(WebBTNS toolbar) { _Toolbar = toolbar; }
 
 		/// <summary>Puts the request's values into the form's controls, the lookup and its option.</summary>

@@ -22,6 +22,8 @@ namespace Ixlelin.Framework.Util
 		/// <summary>The caption label of each column, in the order of AttributeMappings.</summary>
 		public List<string> LabelIds { get; private set; } = new List<string>();
 		public string SQLStatement { get; private set; } = "";
+		/// <summary>Terms on the columns of the query's table, ANDed to the filters.</summary>
+		internal Condition DataRight { get; private set; }
 
 		public ZZQLite(StreamContext trans, string fromText, string orderText, int restrict)
 		{
@@ -30,6 +32,7 @@ namespace Ixlelin.Framework.Util
 			_OrderText = orderText;
 			_Restrict = restrict;
 			_Where = new Condition(Column);
+			DataRight = new Condition(c => fromText + "." + c);
 		}
 		/// <summary>
 		/// Adds "value is contained in the column" for one column (key ""), or for any column of
@@ -50,7 +53,7 @@ namespace Ixlelin.Framework.Util
 		public void Make()
 		{
 			List<object> objValues = new List<object>();
-			string cWhere = _Where.Sql(objValues);
+			string cWhere = string.Join(" AND ", new[] { _Where.Sql(objValues), DataRight.Sql(objValues) }.Where(c => c != ""));
 			SQLStatement = "SELECT " + string.Join(", ", AttributeMappings.Select(m => m.Name)) + " FROM " + _FromText
 				+ (cWhere != "" ? " WHERE " + cWhere : "")
 				+ (_OrderText != "" ? " ORDER BY " + _OrderText : "")

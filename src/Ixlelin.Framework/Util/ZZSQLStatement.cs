@@ -5,7 +5,8 @@ using Dot.StreamObject;
 namespace Ixlelin.Framework.Util
 {
 	/// <summary>
-	/// Loads a query definition (ZZUSQL and its ZZUSQLCOL columns) into oZZQLite.
+	/// Loads a query definition (ZZUSQL and its ZZUSQLCOL columns) into oZZQLite. With a
+	/// ZZLiveBlock, its rows are limited to the data right of the block's logon on the query's table.
 	/// </summary>
 	public class ZZSQLStatement
 	{
@@ -22,6 +23,13 @@ namespace Ixlelin.Framework.Util
 			if (objUSQL == null)
 				throw new LogisticException(code, "DataNotFd", code);
 			oZZQLite = new ZZQLite(Trans, objUSQL["FROM_TEXT"], objUSQL["ORDER_TEXT"], Restrict);
+			if (ZZLiveBlock != "")
+			{
+				VContexts objLive = Trans.Query("SELECT logon_id FROM zzliveblock WHERE live_block = @p0", ZZLiveBlock).FirstOrDefault() ?? new VContexts();
+				ZZDataPermission objPermission = new ZZDataPermission { Trans = Trans, ZZLiveBlock = ZZLiveBlock, TABLE_NAME = objUSQL["FROM_TEXT"], ZZLOGON_ID = objLive["LOGON_ID"] };
+				objPermission.DataAccessRight();
+				objPermission.AccessCondition(oZZQLite.DataRight);
+			}
 			foreach (VContexts objColumn in Trans.Query("SELECT table_name, column_name, label_id FROM zzusqlcol WHERE usql_code = @p0 ORDER BY ordinal", code))
 			{
 				oZZQLite.AttributeMappings.Add(new AttributeMapping
