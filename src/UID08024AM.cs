@@ -229,7 +229,7 @@ namespace Ixlelin.UserPanel
             objZZQLite.Make();
             QueryRows objQueryRows = new QueryRows(Trans);
             objQueryRows.CommandText = objZZQLite.SQLStatement;
-            objQueryRows.Top = 10;
+            objQueryRows.Top = objEventArgs.Top + 1;
             objQueryRows.Open();
 
             Wxf objWxf = new Wxf();
@@ -687,6 +687,11 @@ namespace Ixlelin.UserPanel
         }
         public UID08024AE UserDefine(XEventArgs cMethod, UID08024AE _Entity)
         {
+            if (!_DocsPermission.AccessRight("UID08024A", ZZLOGON_ID, "UPDATE"))
+            {
+                _Entity.Exceptions.Add(new LogisticException("UID08024A", "NotUpdateRight", ""));
+                return _Entity;
+            }
             if (_Entity.MM_NO == "")
             {
                 throw new LogisticException("MM_NO", "DataMiss", "");

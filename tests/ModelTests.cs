@@ -142,6 +142,9 @@ namespace Ixlelin.UserPanel.Tests
 			Wxf objWxf = Model().Search(objArgs, new UID08024AE()).Wxf;
 			Assert.Equal(new[] { "H2", "H3" }, objWxf.Rows.Select(r => r["MMRHDTM.MM_NO"]));
 			Assert.Equal(new[] { new UID08024AE { MM_NO = "H2" }.PK_DATA, new UID08024AE { MM_NO = "H3" }.PK_DATA }, objWxf.PK_DATAS);
+			// The row limit is the requested one, one row over it, also above ten.
+			for (int i = 10; i < 22; i++) Header("X" + i);
+			Assert.Equal(13, Model().Search(new XEventArgs { Top = 12 }, new UID08024AE()).Wxf.Rows.Count);
 		}
 
 		[Fact]
@@ -170,6 +173,8 @@ namespace Ixlelin.UserPanel.Tests
 			Assert.Equal(new[] { "UID08024A:NotAddnewRight" }, Codes(Model("CLERK").AddNew(NewHeader())));
 			Assert.Equal(new[] { "UID08024A:NotUpdateRight" }, Codes(Model("CLERK").Update(new UID08024AE { MM_NO = "H1" })));
 			Assert.Equal(new[] { "UID08024A:NotDeleteRight" }, Codes(Model("CLERK").Delete(new UID08024AE { MM_NO = "H1" })));
+			Assert.Equal(new[] { "UID08024A:NotUpdateRight" }, Codes(Model("CLERK").UserDefine(new XEventArgs { UDEF_CODE = "POSTED" }, new UID08024AE { MM_NO = "H1" })));
+			Assert.Equal("Draft", Scalar("select odtp_status from mmrhdtm"));
 		}
 
 		[Fact]
