@@ -15,7 +15,7 @@ dotnet build -nologo -v q
 db/setup.sh
 web=$(pwd)/web
 pkill -f 'fastcgi-mono-server4.*tcp:127.0.0.1:9000' || true
-[ -f /tmp/ixlelin-nginx.pid ] && kill "$(cat /tmp/ixlelin-nginx.pid)" 2>/dev/null || true
+pkill -f 'nginx -c /tmp/ixlelin-nginx.conf' || true
 sleep 1
 nohup fastcgi-mono-server4 --applications=/:"$web" --socket=tcp:127.0.0.1:9000 >/tmp/ixlelin-fastcgi.log 2>&1 &
 sed "s#WEB_ROOT#$web#" web/nginx.conf >/tmp/ixlelin-nginx.conf

@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
-# Starts the local PostgreSQL cluster on 127.0.0.1:55432 when none answers, creates database
-# ixlelin when missing (--reset: drops and recreates it) and loads schema.sql and seed.sql.
+# Starts the local PostgreSQL cluster on 127.0.0.1:55432 when none answers (dropping stale lock
+# files), creates database ixlelin when missing (--reset: drops and recreates it) and loads
+# schema.sql and seed.sql.
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
 data=/var/tmp/ixlelin-pg
@@ -13,6 +14,11 @@ if ! pg_isready -h 127.0.0.1 -p 55432 -q; then
     mkdir -p "$data" && chown postgres "$data"
     as_pg "$bin/initdb" -D "$data" -U postgres -A trust >/dev/null
   fi
+  # A killed server leaves its lock files behind, naming a pid that is now a zombie or another process.
+  case "$(cut -d' ' -f2,3 "/proc/$(head -1 "$data/postmaster.pid" 2>/dev/null || echo 0)/stat" 2>/dev/null)" in
+    "(postgres) "[RSDT]) ;;
+    *) rm -f "$data/postmaster.pid" /tmp/.s.PGSQL.55432.lock ;;
+  esac
   as_pg "$bin/pg_ctl" -D "$data" -l "$data/server.log" -w \
     -o "-p 55432 -c listen_addresses=127.0.0.1 -k /tmp" start >/dev/null
 fi
