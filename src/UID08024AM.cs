@@ -234,27 +234,21 @@ namespace Ixlelin.UserPanel
 
             Wxf objWxf = new Wxf();
             objWxf.XDeclareStart();
-            AttributeMapping objAttributeMapping;
-            foreach (AttributeMapping rsmappings in objZZQLite.AttributeMappings)
+            foreach (AttributeMapping objAttributeMapping in objZZQLite.AttributeMappings)
             {
-                objAttributeMapping = rsmappings;
                 objWxf.XDeclare(objAttributeMapping);
             }
             objWxf.XDeclareFinal();
             ZZCOLUMN objZZCOLUMN = new ZZCOLUMN();
             objZZCOLUMN.Trans = base.Trans;
-            String sPK_DATA;
-            Object objInstance;
-            Int32 i;
-            for (; !objQueryRows.EOF; objWxf.PK_DATA = sPK_DATA, objWxf.Update(), objQueryRows.MoveNext())
+            while (!objQueryRows.EOF)
             {
-                sPK_DATA = "";
+                String sPK_DATA = "";
                 objWxf.AddNew();
-                i = 0;
-                foreach (AttributeMapping rsmappings in objZZQLite.AttributeMappings)
+                Int32 i = 0;
+                foreach (AttributeMapping objAttributeMapping in objZZQLite.AttributeMappings)
                 {
-                    objAttributeMapping = rsmappings;
-                    objInstance = objQueryRows[i];
+                    Object objInstance = objQueryRows[i];
                     objWxf[objAttributeMapping.Name] = objInstance;
 
                     #region Encode PKs of Records for writting back...
@@ -274,6 +268,9 @@ namespace Ixlelin.UserPanel
 
                     i++;
                 }
+                objWxf.PK_DATA = sPK_DATA;
+                objWxf.Update();
+                objQueryRows.MoveNext();
             }
             objQueryRows.Close();
             _Entity.Wxf = objWxf;
@@ -349,9 +346,7 @@ namespace Ixlelin.UserPanel
                     zz_ColumnName = zz_ColumnName + ";";
                     String[] zz_AColumnName = zz_ColumnName.Split(';');
 
-                    Int32 i;
-
-                    for( i=0;i<zz_AColumnName.Length;i++)
+                    for (Int32 i = 0; i < zz_AColumnName.Length; i++)
                     {
                         String tzz_ColumnName = zz_AColumnName[i];
 
@@ -418,7 +413,7 @@ namespace Ixlelin.UserPanel
             }
             else
             {
-                MMRHDTMEntity objRetrieveEntity = (MMRHDTMEntity)objRetrieveEntitys[0];
+                MMRHDTMEntity objRetrieveEntity = objRetrieveEntitys[0];
                 
                 ZZTrace.IXLELIN_DEBUG_LOG = true;   
                 
