@@ -177,12 +177,12 @@ namespace Ixlelin.UserPanel
         }
         public List<UID08024AE> Verify(List<UID08024AE> _Entitys)
         {
-            List<UID08024AE> objVerity = new List<UID08024AE>();
+            List<UID08024AE> objVerified = new List<UID08024AE>();
             foreach (UID08024AE _Entity in _Entitys)
             {
-                objVerity.Add(Verify(_Entity));
+                objVerified.Add(Verify(_Entity));
             }
-            return objVerity;
+            return objVerified;
         }
         public UID08024AE Default(UID08024AE _Entity)
         {
@@ -201,12 +201,12 @@ namespace Ixlelin.UserPanel
         }
         public List<UID08024AE> Default(List<UID08024AE> _Entitys)
         {
-            List<UID08024AE> objDefault = new List<UID08024AE>();
+            List<UID08024AE> objDefaulted = new List<UID08024AE>();
             foreach (UID08024AE _Entity in _Entitys)
             {
-                objDefault.Add(Default(_Entity));
+                objDefaulted.Add(Default(_Entity));
             }
-            return objDefault;
+            return objDefaulted;
         }
         public UID08024AE Search(XEventArgs objEventArgs, UID08024AE _Entity)
         {
@@ -680,7 +680,7 @@ namespace Ixlelin.UserPanel
             #endregion
 
         }
-        public UID08024AE UserDefine(XEventArgs cMethod, UID08024AE _Entity)
+        public UID08024AE UserDefine(XEventArgs objEventArgs, UID08024AE _Entity)
         {
             if (!_DocsPermission.AccessRight("UID08024A", ZZLOGON_ID, "UPDATE"))
             {

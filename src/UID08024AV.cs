@@ -478,57 +478,57 @@ namespace Ixlelin.UserPanel
             oZZCDF.Process();
             foreach (VContexts vc in oZZCDF.ZZCDFS)
             {
-                AComponent oCopmonent;
+                AComponent oComponent;
                 if (vc.getValue("CDF_TP_CODE") == "D")
                 {
-                    oCopmonent = new WebDateBox();
+                    oComponent = new WebDateBox();
                 }
                 else if (vc.getValue("CDF_TP_CODE") == "L")
                 {
-                    oCopmonent = new WebCheckBox();
+                    oComponent = new WebCheckBox();
                 }
                 else if (vc.getValue("CDF_TP_CODE") == "N")
                 {
-                    oCopmonent = new WebFloatBox();
+                    oComponent = new WebFloatBox();
                 }
                 else
                 {
-                    oCopmonent = new WebTextBox();
+                    oComponent = new WebTextBox();
                 }
 
                 // Control names are "Txt_CDF_" plus CDF_CODE. Two definitions with the same
                 // CDF_CODE would produce two controls with the same name.
-                oCopmonent.Name = "Txt_CDF_" + vc.getValue("CDF_CODE");
-                oCopmonent.Length = vc.getInteger("CDF_LENGTH");
-                oCopmonent.Height = 1;
-                oCopmonent.Decimal_Point = vc.getInteger("DECIMAL_POINT");
-                oCopmonent.STATUS_CODE = vc.getValue("STATUS_CODE");
+                oComponent.Name = "Txt_CDF_" + vc.getValue("CDF_CODE");
+                oComponent.Length = vc.getInteger("CDF_LENGTH");
+                oComponent.Height = 1;
+                oComponent.Decimal_Point = vc.getInteger("DECIMAL_POINT");
+                oComponent.STATUS_CODE = vc.getValue("STATUS_CODE");
                 // The field is compulsory exactly when the column is not nullable.
-                oCopmonent.Compulsory = !vc.getBoolean("COLUMN_NULLABLE"); ;
+                oComponent.Compulsory = !vc.getBoolean("COLUMN_NULLABLE");
 
                 // A LABEL_ID is looked up in this screen's captions. Without one, the raw
                 // CDF_NAME01 text is used as the caption.
                 if (vc.getValue("LABEL_ID") != "")
                 {
-                    oCopmonent.Caption = _Captions.Caption(UID_CODE, vc.getValue("LABEL_ID"));
+                    oComponent.Caption = _Captions.Caption(UID_CODE, vc.getValue("LABEL_ID"));
                 }
                 else
                 {
-                    oCopmonent.Caption = vc.getValue("CDF_NAME01");
+                    oComponent.Caption = vc.getValue("CDF_NAME01");
                 }
 
-                oCopmonent.COLSPAN = 1;
-                oCopmonent.ROWSPAN = 1;
+                oComponent.COLSPAN = 1;
+                oComponent.ROWSPAN = 1;
                 // ORDINAL is used directly as the layout index, so it places the field among the
                 // fixed fields by value. For example, 105500 falls between transaction code
                 // (105000) and warehouse (106000).
-                oCopmonent.Index = vc.getInteger("ORDINAL");
-                oCopmonent.NEW_LINE = true;
-                oCopmonent.NEW_CELL = true;
-                oCopmonent.LINE_REVEAL = false;
+                oComponent.Index = vc.getInteger("ORDINAL");
+                oComponent.NEW_LINE = true;
+                oComponent.NEW_CELL = true;
+                oComponent.LINE_REVEAL = false;
                 // The control is kept in _ZZCDFElect as well as in the form.
-                _ZZCDFElect.Add(oCopmonent);
-                oXForm.AddObject(oCopmonent);
+                _ZZCDFElect.Add(oComponent);
+                oXForm.AddObject(oComponent);
             }
             #endregion
 
